@@ -155,30 +155,29 @@ public class JobTests
         Assert.True(Program.content.activeSelf);
     }
 
-    [Fact]
-    public void AnimationShowsTheNextObjectEverySecond()
+    // Which one of a cycle of objects shows before each of four steps; only one shows at a time.
+    private static int[] Shown(GameObject[] objects, params string[] step)
     {
         List<int> shown = new List<int>();
         for (int i = 0; i < 4; i++)
         {
-            Assert.Single(Program.frames, f => f.activeSelf);
-            shown.Add(Array.FindIndex(Program.frames, f => f.activeSelf));
-            Play("wait 1");
+            Assert.Single(objects, o => o.activeSelf);
+            shown.Add(Array.FindIndex(objects, o => o.activeSelf));
+            Play(step);
         }
-        Assert.Equal(new[] { 0, 1, 2, 0 }, shown);
+        return shown.ToArray();
+    }
+
+    [Fact]
+    public void AnimationShowsTheNextObjectEverySecond()
+    {
+        Assert.Equal(new[] { 0, 1, 2, 0 }, Shown(Program.frames, "wait 1"));
     }
 
     [Fact]
     public void StorySlidesAdvanceOnEachPress()
     {
-        List<int> shown = new List<int>();
-        for (int i = 0; i < 4; i++)
-        {
-            Assert.Single(Program.slides, s => s.activeSelf);
-            shown.Add(Array.FindIndex(Program.slides, s => s.activeSelf));
-            Play("down 9 9", "up");
-        }
-        Assert.Equal(new[] { 0, 1, 2, 0 }, shown);
+        Assert.Equal(new[] { 0, 1, 2, 0 }, Shown(Program.slides, "down 9 9", "up"));
     }
 
     [Fact]
