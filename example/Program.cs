@@ -1,5 +1,5 @@
-// The host program: it plays the Unity engine's part for the game's scripts. On every scene load it builds
-// the level scene in code, wired as the Unity scene would be, and plays it from commands typed one a line.
+// The host program: it plays the Unity engine's part, building the game's level scene in code on each scene
+// load and playing it from commands typed one a line.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -19,29 +19,39 @@ public static class Program
     private static Vector3 mouse;
     private static bool held;
 
-    private static GameObject Make(float x = 0f, float y = 0f, bool active = true)
+    private static GameObject Make(bool active = true)
     {
         GameObject made = new GameObject();
-        made.transform.position = new Vector3(x, y);
         made.SetActive(active);
         return made;
     }
 
-    public static void Begin()
+    private static void Build(Scene scene)
     {
-        SceneManager.sceneLoaded -= Build;
-        SceneManager.sceneLoaded += Build;
-        held = false;
-        SceneManager.LoadScene("gamelvl1");
-        Frame(0f);
+        Box();
+        Level();
+        Section();
+        Shows();
+        GameObject targets = Make();
+        targets.AddComponent<MainMenu>();
+        targets.AddComponent<levels>();
+        targets.AddComponent<Restart>();
+        targets.AddComponent<defeatlvl>();
+        targets.AddComponent<SceneSwitcher>().scenes = new[] { "gamelvl2", "gamelvl5", "gamelvl9a" };
+        targets.AddComponent<ExitGame>();
     }
 
-    private static void Build(Scene scene)
+    // The scene's parts, wired as the Unity scene would wire them.
+    public static void Box()
     {
         box = Make();
         box.AddComponent<Collider2D>();
         box.AddComponent<Rigidbody2D>();
         box.AddComponent<DragAndDrop>();
+    }
+
+    public static void Level()
+    {
         winPanel = Make();
         losePanel = Make();
         buttons = Make();
@@ -70,7 +80,8 @@ public static class Program
         counter.audioSource = audio;
         counter.volume = 0.1f;
 
-        GameObject zone = Make(5f, 0f);
+        GameObject zone = Make();
+        zone.transform.position = new Vector3(5f, 0f);
         zone.AddComponent<Collider2D>().isTrigger = true;
         WinZone winZone = zone.AddComponent<WinZone>();
         winZone.winText = winPanel;
@@ -78,23 +89,21 @@ public static class Program
         winZone.buttones = buttons;
         winZone.audioSource = audio;
         winZone.volume = 0.2f;
+    }
 
-        GameObject targets = Make();
-        targets.AddComponent<MainMenu>();
-        targets.AddComponent<levels>();
-        targets.AddComponent<Restart>();
-        targets.AddComponent<defeatlvl>();
-        targets.AddComponent<SceneSwitcher>().scenes = new[] { "gamelvl2", "gamelvl5", "gamelvl9a" };
-        targets.AddComponent<ExitGame>();
-
+    public static void Section()
+    {
         GameObject section = Make();
         sectionButton = section.AddComponent<Button>();
         CollapsibleButton collapsible = section.AddComponent<CollapsibleButton>();
         collapsible.button = sectionButton;
         collapsible.arrowImage = section.AddComponent<Image>();
         collapsible.content = content = Make();
+    }
 
-        frames = new[] { Make(), Make(0f, 0f, false), Make(0f, 0f, false) };
+    public static void Shows()
+    {
+        frames = new[] { Make(), Make(false), Make(false) };
         Make().AddComponent<ObjectTransition>().objects = frames;
         slides = new[] { Make(), Make(), Make() };
         Make().AddComponent<ShowNextGameObject>().gameObjects = slides;
@@ -172,7 +181,9 @@ public static class Program
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Application.quitting += () => quit = true;
-        Begin();
+        SceneManager.sceneLoaded += Build;
+        SceneManager.LoadScene("gamelvl1");
+        Frame(0f);
         Console.WriteLine(State());
         string line;
         while (!quit && (line = Console.ReadLine()) != null)

@@ -74,11 +74,6 @@ namespace UnityEngine
             Engine.Send(component, "Awake");
             return component;
         }
-
-        public T GetComponent<T>()
-        {
-            return components.OfType<T>().FirstOrDefault();
-        }
     }
 
     public class Transform
@@ -93,7 +88,7 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            return gameObject.GetComponent<T>();
+            return gameObject.components.OfType<T>().FirstOrDefault();
         }
     }
 
@@ -131,7 +126,7 @@ namespace UnityEngine
         public Vector2 size = new Vector2(1f, 1f);
         public bool isTrigger;
 
-        // Whether this box and a box of the given size around the point overlap.
+        // Whether this box overlaps a box of the given size around the point.
         internal bool Holds(Vector3 point, Vector2 box)
         {
             return Math.Abs(point.x - transform.position.x) <= (size.x + box.x) / 2 && Math.Abs(point.y - transform.position.y) <= (size.y + box.y) / 2;
@@ -149,7 +144,7 @@ namespace UnityEngine
             transform.position = new Vector3(position.x, position.y, transform.position.z);
             foreach (Collider2D trigger in outside.Where(c => c.Holds(transform.position, mover.size)))
             {
-                foreach (Component behaviour in trigger.gameObject.components.ToList())
+                foreach (Component behaviour in trigger.gameObject.components)
                 {
                     Engine.Send(behaviour, "OnTriggerEnter2D", mover);
                 }
@@ -213,11 +208,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static readonly System.Random random = new System.Random();
-
         public static int Range(int min, int max)
         {
-            return random.Next(min, max);
+            return System.Random.Shared.Next(min, max);
         }
     }
 
@@ -238,8 +231,7 @@ namespace UnityEngine
 
         internal static void Send(Component target, string message, params object[] args)
         {
-            MethodInfo method = target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            method?.Invoke(target, args);
+            target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(target, args);
         }
 
         public static void Frame(float deltaTime, Vector3 mousePosition, bool mouseHeld)
@@ -258,9 +250,6 @@ namespace UnityEngine
             foreach (MonoBehaviour behaviour in behaviours.Where(b => b.gameObject.activeSelf))
             {
                 Send(behaviour, "Update");
-            }
-            foreach (MonoBehaviour behaviour in behaviours.Where(b => b.gameObject.activeSelf))
-            {
                 foreach ((IEnumerator routine, double resume) in behaviour.coroutines.Where(c => c.resume <= time).ToList())
                 {
                     behaviour.coroutines.Remove((routine, resume));
@@ -303,7 +292,7 @@ namespace UnityEngine.Events
 {
     public class UnityEvent
     {
-        private event Action listeners;
+        private Action listeners;
 
         public void AddListener(Action call)
         {

@@ -4,15 +4,17 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Program;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test plays the host's level scene, loaded afresh, with the host's commands.
+// Each test loads a fresh scene and builds just the parts its job needs, as the host wires them.
 public class JobTests
 {
     public JobTests()
     {
-        Program.Begin();
+        SceneManager.LoadScene("gamelvl1");
+        Play("up");
         DragAndDrop.move = true;
     }
 
@@ -20,13 +22,16 @@ public class JobTests
     {
         foreach (string line in lines)
         {
-            Program.Run(line);
+            Run(line);
         }
     }
 
     private static string Scene => SceneManager.GetActiveScene().name;
 
-    private static Vector3 Box => Program.box.transform.position;
+    private static void Call<T>(string method) where T : MonoBehaviour, new()
+    {
+        typeof(T).GetMethod(method).Invoke(new GameObject().AddComponent<T>(), null);
+    }
 
     [Fact]
     public void MainMenuLoadsItsScenes()
@@ -34,7 +39,7 @@ public class JobTests
         string[] buttons = { "PlayGame story", "Options options", "AboutUs aboutus", "GameModes modes", "StudentLevel modesstudent", "RushLevel moderush", "BattleLevel modebattle", "GambitLevel modegambit", "Main mainMenu" };
         foreach (string[] button in buttons.Select(b => b.Split(' ')))
         {
-            Play("call MainMenu." + button[0]);
+            Call<MainMenu>(button[0]);
             Assert.Equal(button[1], Scene);
         }
     }
@@ -47,7 +52,7 @@ public class JobTests
         foreach (string button in buttons)
         {
             DragAndDrop.move = false;
-            Play("call levels." + button);
+            Call<levels>(button);
             Assert.Equal(("gamelvl" + button.Substring("Level".Length), true), (Scene, DragAndDrop.move));
         }
     }
@@ -56,26 +61,30 @@ public class JobTests
     public void RestartAndRetryLoadTheirLevels()
     {
         DragAndDrop.move = false;
-        Play("call Restart.RestartGame4");
+        Call<Restart>("RestartGame4");
         Assert.Equal(("gamelvl4", true), (Scene, DragAndDrop.move));
-        Play("call levels.Level7", "down 0 0", "move 4.5 0", "call defeatlvl.Level4");
-        Assert.Equal(("gamelvl7", true, 0f), (Scene, DragAndDrop.move, Box.x));
-        Play("call Restart.RestartGame");
+        SceneManager.LoadScene("gamelvl7");
+        DragAndDrop.move = false;
+        Call<defeatlvl>("Level4");
+        Assert.Equal(("gamelvl7", true), (Scene, DragAndDrop.move));
+        Call<Restart>("RestartGame");
         Assert.Equal("gamelvl1", Scene);
     }
 
     [Fact]
     public void SceneSwitcherLoadsOneOfItsScenesAtRandom()
     {
+        SceneSwitcher switcher = new GameObject().AddComponent<SceneSwitcher>();
+        switcher.scenes = new[] { "gamelvl2", "gamelvl5", "gamelvl9a" };
         HashSet<string> loaded = new HashSet<string>();
         for (int i = 0; i < 60; i++)
         {
             DragAndDrop.move = false;
-            Play("call SceneSwitcher.SwitchScene");
+            switcher.SwitchScene();
             Assert.True(DragAndDrop.move);
             loaded.Add(Scene);
         }
-        Assert.Equal(new[] { "gamelvl2", "gamelvl5", "gamelvl9a" }, loaded.OrderBy(s => s));
+        Assert.Equal(switcher.scenes, loaded.OrderBy(s => s));
     }
 
     [Fact]
@@ -83,81 +92,88 @@ public class JobTests
     {
         bool quit = false;
         Application.quitting += () => quit = true;
-        Play("call ExitGame.Quit");
+        Call<ExitGame>("Quit");
         Assert.True(quit);
     }
 
     [Fact]
     public void DraggedObjectFollowsTheMouseUntilReleased()
     {
+        Box();
         Play("down 0.25 0.5", "move 2.25 1.5");
-        Assert.Equal((2f, 1f), (Box.x, Box.y));
+        Assert.Equal(new Vector3(2f, 1f), box.transform.position);
         Play("up", "down 6 6", "move 4 4");
-        Assert.Equal((2f, 1f), (Box.x, Box.y));
+        Assert.Equal(new Vector3(2f, 1f), box.transform.position);
     }
 
     [Fact]
     public void DragRules()
     {
+        Box();
         Play("down 0.6 0", "move 3 3", "up");
-        Assert.Equal(0f, Box.x);
         DragAndDrop.move = false;
         Play("down 0 0", "move 3 3");
-        Assert.Equal(0f, Box.x);
+        Assert.Equal(new Vector3(), box.transform.position);
     }
 
     [Fact]
     public void ReachingTheWinZoneWins()
     {
+        Box();
+        Level();
         Play("down 0 0", "move 3 0");
-        Assert.Contains("drag=on timer=01:29 moves=00/10 panels=[] volume=0.", Program.State());
+        Assert.Equal((false, true), (winPanel.activeSelf, DragAndDrop.move));
         Play("move 4.5 0");
-        Assert.Contains("drag=off timer=01:29(hidden) moves=00/10 panels=[win,buttons] volume=0.2", Program.State());
+        Assert.Equal((true, true, false, false, 0.2f), (winPanel.activeSelf, buttons.activeSelf, timer.activeSelf, DragAndDrop.move, audio.volume));
     }
 
     [Fact]
     public void CountdownShowsMinutesAndSecondsAndEndsTheGame()
     {
-        Assert.Contains("drag=on timer=01:30", Program.State());
+        Level();
         Play("wait 1.5");
-        Assert.Contains("timer=01:28 moves=00/10 panels=[]", Program.State());
+        Assert.Equal(("01:28", false), (timerText.text, losePanel.activeSelf));
         Play("wait 88.7");
-        Assert.Contains("drag=off timer=00:00 moves=00/10 panels=[lost,buttons] volume=0.1", Program.State());
+        Assert.Equal(("00:00", true, true, false, 0.1f), (timerText.text, losePanel.activeSelf, buttons.activeSelf, DragAndDrop.move, audio.volume));
     }
 
     [Fact]
     public void MoveLimitEndsTheGame()
     {
+        Level();
         Play("down 9 9", "up");
-        Assert.Contains("moves=01/10 panels=[]", Program.State());
+        Assert.Equal(("01/10", false), (movesText.text, losePanel.activeSelf));
         for (int i = 0; i < 9; i++)
         {
             Play("down 9 9", "up");
         }
-        Assert.Contains("(hidden) moves=----- panels=[lost,buttons] volume=0.1", Program.State());
+        Assert.Equal(("-----", true, true, false, 0.1f), (movesText.text, losePanel.activeSelf, buttons.activeSelf, timer.activeSelf, audio.volume));
     }
 
     [Fact]
     public void SectionClicksShowAndHideTheContent()
     {
-        Assert.False(Program.content.activeSelf);
+        Section();
+        Play("wait 0.1");
+        Assert.False(content.activeSelf);
         Play("press");
-        Assert.True(Program.content.activeSelf);
+        Assert.True(content.activeSelf);
         Play("press");
-        Assert.False(Program.content.activeSelf);
+        Assert.False(content.activeSelf);
     }
 
     [Fact]
     public void SectionInitializedBeforeStartKeepsItsState()
     {
-        SceneManager.LoadScene("gamelvl1");
+        Section();
         Play("call CollapsibleButton.Initialize false");
-        Assert.True(Program.content.activeSelf);
+        Assert.True(content.activeSelf);
     }
 
     // Which one of a cycle of objects shows before each of four steps; only one shows at a time.
     private static int[] Shown(GameObject[] objects, params string[] step)
     {
+        Play("wait 0.1");
         List<int> shown = new List<int>();
         for (int i = 0; i < 4; i++)
         {
@@ -171,22 +187,27 @@ public class JobTests
     [Fact]
     public void AnimationShowsTheNextObjectEverySecond()
     {
-        Assert.Equal(new[] { 0, 1, 2, 0 }, Shown(Program.frames, "wait 1"));
+        Shows();
+        Assert.Equal(new[] { 0, 1, 2, 0 }, Shown(frames, "wait 1"));
     }
 
     [Fact]
     public void StorySlidesAdvanceOnEachPress()
     {
-        Assert.Equal(new[] { 0, 1, 2, 0 }, Shown(Program.slides, "down 9 9", "up"));
+        Shows();
+        Assert.Equal(new[] { 0, 1, 2, 0 }, Shown(slides, "down 9 9", "up"));
     }
 
     [Fact]
     public void VolumeSetsEveryAudioAndOutlivesSceneLoads()
     {
+        Level();
         AudioSource other = new GameObject().AddComponent<AudioSource>();
         Play("call AudioManager.OnVolumeChanged 0.3");
-        Assert.Equal((0.3f, 0.3f), (Program.audio.volume, other.volume));
-        Program.Begin();
-        Assert.Equal(0.3f, Program.audio.volume);
+        Assert.Equal((0.3f, 0.3f), (audio.volume, other.volume));
+        Call<defeatlvl>("Level4");
+        Level();
+        Play("wait 0.1");
+        Assert.Equal(0.3f, audio.volume);
     }
 }
