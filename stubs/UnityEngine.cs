@@ -127,7 +127,7 @@ namespace UnityEngine
         public bool isTrigger;
 
         // Whether this box overlaps a box of the given size around the point.
-        internal bool Holds(Vector3 point, Vector2 box)
+        internal bool Holds(Vector2 point, Vector2 box)
         {
             return Math.Abs(point.x - transform.position.x) <= (size.x + box.x) / 2 && Math.Abs(point.y - transform.position.y) <= (size.y + box.y) / 2;
         }
@@ -156,7 +156,7 @@ namespace UnityEngine
     {
         public static Collider2D OverlapPoint(Vector2 point)
         {
-            return Object.FindObjectsOfType<Collider2D>().FirstOrDefault(c => c.Holds(new Vector3(point.x, point.y), new Vector2()));
+            return Object.FindObjectsOfType<Collider2D>().FirstOrDefault(c => c.Holds(point, new Vector2()));
         }
     }
 
