@@ -147,7 +147,7 @@ public class JobTests
         {
             Play("down 9 9", "up");
         }
-        Assert.Equal(("-----", true, true, false, 0.1f), (movesText.text, losePanel.activeSelf, buttons.activeSelf, timer.activeSelf, audio.volume));
+        Assert.Equal(("-----", true, true, false, false, 0.1f), (movesText.text, losePanel.activeSelf, buttons.activeSelf, timer.activeSelf, DragAndDrop.move, audio.volume));
     }
 
     [Fact]

@@ -39,7 +39,7 @@ public class MouseMoveCounter : MonoBehaviour
             if (moveCount >= maxMoves)
             {
                 winText.gameObject.SetActive(true);
-                DragAndDrop.move = true;
+                DragAndDrop.move = false;
                 buttones.gameObject.SetActive(true);
                 moveCountText.text = "-----";
                 audioSource.volume = volume;
